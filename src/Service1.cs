@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.ServiceModel;
 using System.Net.Http; 
 using System.Threading.Tasks;
@@ -74,7 +75,7 @@ public class Service1 : IService1
         try
         {
             // Format and Send API request (HttpClient from Microsoft API doc)
-            var streamTask = hClient.GetStringAsync("https://maps.googleapis.com/maps/api/distancematrix/json?origins=" + C1arrayOut[0] + "&destinations=" + C2arrayOut[0] + "&key=" + key);
+            var streamTask = hClient.GetStringAsync((ConfigurationManager.AppSettings["DistanceMatrixUrl"] ?? "https://maps.googleapis.com/maps/api/distancematrix/json") + "?origins=" + C1arrayOut[0] + "&destinations=" + C2arrayOut[0] + "&key=" + key);
             var msg = await streamTask;
             // Parse JSON into 3 variables: output (full),
             // distance (with value),

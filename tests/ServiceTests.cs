@@ -32,5 +32,42 @@ namespace GoogleDistance_DriveTime.Tests
                 Assert.ThrowsAny<FaultException>(() => service.GetDataUsingDataContract(null));
             });
         }
+
+        [Fact]
+        public void GetDistanceSendsTheTextBeforeTheCommaAndRoundsToKilometres()
+        {
+            using (DistanceMatrix.Program.Start())
+            {
+                Call(service => Assert.Equal(2789, service.GetDistance("Seattle, WA", "Chicago")));
+            }
+        }
+
+        [Fact]
+        public void GetTimeReturnsTheDriveTimeText()
+        {
+            using (DistanceMatrix.Program.Start())
+            {
+                Call(service => Assert.Equal("2 hours 56 mins", service.GetTime("Seattle", "Portland")));
+            }
+        }
+
+        [Fact]
+        public void WithNothingListeningGetDistanceAndGetTimeGiveTheInitialResults()
+        {
+            Call(service =>
+            {
+                Assert.Equal(-1, service.GetDistance("Seattle", "Chicago"));
+                Assert.Equal("", service.GetTime("Seattle", "Chicago"));
+            });
+        }
+
+        [Fact]
+        public void UnknownCityIsAFault()
+        {
+            using (DistanceMatrix.Program.Start())
+            {
+                Call(service => Assert.ThrowsAny<FaultException>(() => service.GetDistance("Atlantis", "Chicago")));
+            }
+        }
     }
 }
