@@ -4,6 +4,10 @@ using Xunit;
 
 namespace GoogleDistance_DriveTime.Tests
 {
+    /// <summary>
+    /// All tests stay in this one class, so xunit runs them one at a time on the host's and the
+    /// stand-in's ports.
+    /// </summary>
     public class ServiceTests
     {
         static void Call(Action<IService1> calls)
