@@ -13,6 +13,7 @@ namespace DistanceMatrix
 {
     public static class Program
     {
+        const string Prefix = "http://localhost:8734/";
         const double KilometresPerHour = 80;
 
         /// <summary>
@@ -30,7 +31,7 @@ namespace DistanceMatrix
         public static HttpListener Start()
         {
             var listener = new HttpListener();
-            listener.Prefixes.Add("http://localhost:8734/");
+            listener.Prefixes.Add(Prefix);
             listener.Start();
             _ = Serve(listener);
             return listener;
@@ -84,7 +85,7 @@ namespace DistanceMatrix
         {
             using (Start())
             {
-                Console.WriteLine("Distance Matrix stand-in at http://localhost:8734/; press Enter to stop");
+                Console.WriteLine("Distance Matrix stand-in at {0}; press Enter to stop", Prefix);
                 Console.ReadLine();
             }
         }
