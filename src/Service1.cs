@@ -16,8 +16,8 @@ public class Service1 : IService1
     // API calls
     private int distanceResult = -1; // Initialized at -1
     /// <summary>
-    /// These hold the latest answer between calls. A failed request leaves them unchanged, so a
-    /// caller gets the previous result, or -1 and an empty string before any success.
+    /// These hold the latest answer between calls: -1 and an empty string when the API finds no
+    /// route. A failed request throws instead, so the service call faults.
     /// </summary>
     private string driveTimeResult = "";
     /// <summary>
@@ -65,39 +65,35 @@ public class Service1 : IService1
     {
         // Make HttpClient request here
         double distReturn;
-        char[] delimChars = {' ', ','};
-        // Only the text before the first space or comma is sent. For example, "San Francisco, CA"
-        // becomes "San".
-        string[] C1arrayOut = City1.Split(delimChars);
-        string[] C2arrayOut = City2.Split(delimChars);
         string key = "Key Here";
         distReturn = -1;
         try
         {
             // Format and Send API request (HttpClient from Microsoft API doc)
-            var streamTask = hClient.GetStringAsync((ConfigurationManager.AppSettings["DistanceMatrixUrl"] ?? "https://maps.googleapis.com/maps/api/distancematrix/json") + "?origins=" + C1arrayOut[0] + "&destinations=" + C2arrayOut[0] + "&key=" + key);
+            var streamTask = hClient.GetStringAsync((ConfigurationManager.AppSettings["DistanceMatrixUrl"] ?? "https://maps.googleapis.com/maps/api/distancematrix/json") + "?origins=" + Uri.EscapeDataString(City1) + "&destinations=" + Uri.EscapeDataString(City2) + "&key=" + key);
             var msg = await streamTask;
             // Parse JSON into 3 variables: output (full),
             // distance (with value),
             // driveTime (with text)
             var output = JObject.Parse(msg);
-            // The distance value is in metres. Both lookups throw if the response has no rows,
-            // elements or distance.
-            var distance = output["rows"][0]["elements"][0]["distance"]["value"];
-            var driveTime = output["rows"][0]["elements"][0]["duration"]["text"];
+            // The distance value is in metres. Both lookups throw if the response has no rows or
+            // elements; an element with no route (status not OK) has no distance or duration.
+            var distance = output["rows"][0]["elements"][0]["distance"]?["value"];
+            var driveTime = output["rows"][0]["elements"][0]["duration"]?["text"];
             // Calculations to find actual distance from JSON distance
-            distReturn = (int)distance / 1000.0;
+            distReturn = (int?)distance / 1000.0 ?? -1;
             // Math.Round uses banker's rounding by default. For example, 12,345 m gives 12.345,
             // which rounds to 12. And 2,500 m gives 2.5, which rounds to 2.
             distReturn = Math.Round(distReturn);
             distanceResult = (int)distReturn;
             // Sends out a string of the drive time
-            driveTimeResult = driveTime.ToString();
+            driveTimeResult = driveTime?.ToString() ?? "";
         } catch(HttpRequestException excpt)
         {
-            // Only HTTP failures are caught here. JSON or lookup errors propagate, and Wait
-            // rethrows them wrapped in an AggregateException.
+            // HTTP failures are logged and rethrown. Like JSON or lookup errors, Wait rethrows
+            // them wrapped in an AggregateException, so the service call faults.
             Console.WriteLine("{0}", excpt.Message);
+            throw;
         }
     }
 

@@ -38,11 +38,15 @@ namespace GoogleDistance_DriveTime.Tests
         }
 
         [Fact]
-        public void GetDistanceSendsTheTextBeforeTheCommaAndRoundsToKilometres()
+        public void GetDistanceSendsTheWholeNameAndRoundsToKilometres()
         {
             using (DistanceMatrix.Program.Start())
             {
-                Call(service => Assert.Equal(2789, service.GetDistance("Seattle, WA", "Chicago")));
+                Call(service =>
+                {
+                    Assert.Equal(2789, service.GetDistance("Seattle, WA", "Chicago"));
+                    Assert.Equal(158, service.GetDistance("Portland, ME", "Boston"));
+                });
             }
         }
 
@@ -56,21 +60,25 @@ namespace GoogleDistance_DriveTime.Tests
         }
 
         [Fact]
-        public void WithNothingListeningGetDistanceAndGetTimeGiveTheInitialResults()
+        public void WithNothingListeningGetDistanceAndGetTimeFault()
         {
             Call(service =>
             {
-                Assert.Equal(-1, service.GetDistance("Seattle", "Chicago"));
-                Assert.Equal("", service.GetTime("Seattle", "Chicago"));
+                Assert.ThrowsAny<FaultException>(() => service.GetDistance("Seattle", "Chicago"));
+                Assert.ThrowsAny<FaultException>(() => service.GetTime("Seattle", "Chicago"));
             });
         }
 
         [Fact]
-        public void UnknownCityIsAFault()
+        public void UnknownCityGivesNoDistanceAndNoTime()
         {
             using (DistanceMatrix.Program.Start())
             {
-                Call(service => Assert.ThrowsAny<FaultException>(() => service.GetDistance("Atlantis", "Chicago")));
+                Call(service =>
+                {
+                    Assert.Equal(-1, service.GetDistance("Atlantis", "Chicago"));
+                    Assert.Equal("", service.GetTime("Atlantis", "Chicago"));
+                });
             }
         }
     }

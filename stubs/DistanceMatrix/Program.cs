@@ -1,7 +1,8 @@
 // A stand-in for Google's Distance Matrix API, which these machines cannot reach. It answers
 // GET /maps/api/distancematrix/json?origins=A&destinations=B at http://localhost:8734/ with only
 // what Service1 reads: the great-circle distance in metres between two cities of its table, and
-// the time to drive it at one average speed. A place not in the table gets status NOT_FOUND.
+// the time to drive it at one average speed. A place is found by its whole name, else by the text
+// before its comma ("Seattle, WA"); a place not in the table gets status NOT_FOUND.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -23,6 +24,7 @@ namespace DistanceMatrix
         {
             { "Seattle", new[] { 47.6062, -122.3321 } },
             { "Portland", new[] { 45.5152, -122.6784 } },
+            { "Portland, ME", new[] { 43.6591, -70.2568 } },
             { "Chicago", new[] { 41.8781, -87.6298 } },
             { "Denver", new[] { 39.7392, -104.9903 } },
             { "Boston", new[] { 42.3601, -71.0589 } },
@@ -57,7 +59,7 @@ namespace DistanceMatrix
         static JObject Element(string origin, string destination)
         {
             double[] a, b;
-            if (!Cities.TryGetValue(origin ?? "", out a) || !Cities.TryGetValue(destination ?? "", out b))
+            if (!Find(origin, out a) || !Find(destination, out b))
             {
                 return new JObject { ["status"] = "NOT_FOUND" };
             }
@@ -69,6 +71,11 @@ namespace DistanceMatrix
                 : minutes >= 60 ? Count(minutes / 60, "hour") + " " + Count(minutes % 60, "min")
                 : Count(minutes, "min");
             return new JObject { ["status"] = "OK", ["distance"] = new JObject { ["value"] = metres }, ["duration"] = new JObject { ["text"] = text } };
+        }
+
+        static bool Find(string place, out double[] at)
+        {
+            return Cities.TryGetValue(place ?? "", out at) || Cities.TryGetValue((place ?? "").Split(',')[0], out at);
         }
 
         static double Radians(double degrees)
